@@ -2763,7 +2763,7 @@ namespace SpiritualJournalPCCompanion {
         }
 
         /// <summary>
-        /// Cancel aborts the close. Yes and No both fall through to Application.Exit.
+        /// Cancel aborts the close. Yes and No both let the main form close, which ends Application.Run.
         /// </summary>
         private void frmMain_OnClosing(object sender, System.ComponentModel.CancelEventArgs e) {
 
@@ -2782,8 +2782,6 @@ namespace SpiritualJournalPCCompanion {
                         break;
                 }
             }
-
-            Application.Exit();
         }
 
         private void mnuRegistration_Click(object sender, System.EventArgs e)

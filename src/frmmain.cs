@@ -1545,7 +1545,7 @@ namespace SpiritualJournalPCCompanion {
         {
             if (this.txtVerse.TextLength > 255)
             {
-                string message = "The verse entry was to long. Please use 25 characters or less.";
+                string message = "The verse entry was to long. Please use 255 characters or less.";
 
                 MessageBox.Show(message, "Invalid Entry", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
@@ -1555,7 +1555,7 @@ namespace SpiritualJournalPCCompanion {
 
             if (this.txtScriptureNote.TextLength > 65535)
             {
-                string message = "The scripture note entry was to long. Please use 1048576 characters or less.";
+                string message = "The scripture note entry was to long. Please use 65535 characters or less.";
 
                 MessageBox.Show(message, "Invalid Entry", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
@@ -1565,7 +1565,7 @@ namespace SpiritualJournalPCCompanion {
 
             if (this.txtSpiritualNote.TextLength > 65535)
             {
-                string message = "The journal entry was to long. Please use 1048576 characters or less.";
+                string message = "The journal entry was to long. Please use 65535 characters or less.";
 
                 MessageBox.Show(message, "Invalid Entry", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 
@@ -1575,7 +1575,7 @@ namespace SpiritualJournalPCCompanion {
 
             if (this.txtKeywords.TextLength > 65535)
             {
-                string message = "The keywords entry was to long. Please use 255 characters or less.";
+                string message = "The keywords entry was to long. Please use 65535 characters or less.";
 
                 MessageBox.Show(message, "Invalid Entry", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 

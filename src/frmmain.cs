@@ -1071,6 +1071,8 @@ namespace SpiritualJournalPCCompanion {
             this.statusBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
             this.statusBar.Dock = System.Windows.Forms.DockStyle.None;
+            // Mono draws the panel text in ForeColor, which would otherwise be the form's Control color.
+            this.statusBar.ForeColor = System.Drawing.SystemColors.ControlText;
             this.statusBar.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.statusBar.Location = new System.Drawing.Point(0, 432);
             this.statusBar.Name = "statusBar";
@@ -2070,6 +2072,9 @@ namespace SpiritualJournalPCCompanion {
         /// Removing the three entry tabs leaves Search at 0 and Bible at 1.
         /// </summary>
         private void CloseEntryForm() {
+            // Mono shows no page when removing the selected one moves the selection, so Search is
+            // selected first.
+            this.tabControl1.SelectedIndex = 0;
             this.tbSave.ImageIndex = 8;
             this.tpClose.ImageIndex = 16;
 
@@ -2192,8 +2197,11 @@ namespace SpiritualJournalPCCompanion {
             {
                 ListView lView = (ListView)sender;
 
-                // ItemActivate implies a selection, so index 0 exists. A Tag above 32767 makes
-                // Convert.ToInt16 throw OverflowException.
+                // Mono raises ItemActivate on a double click even where no item is selected. A Tag
+                // above 32767 makes Convert.ToInt16 throw OverflowException.
+                if (lView.SelectedItems.Count == 0) {
+                    return;
+                }
                 this.m_entryID = Convert.ToInt16(lView.SelectedItems[0].Tag.ToString());
 
                 // Must run before PopulateUpdateForm, because it clears every field; in the

@@ -94,6 +94,10 @@ public class EntryTests {
     public void OpenFillsTheFormAndSaveUpdatesThatRow() {
         form = App.Start();
         TwoEntries();
+        App.Click(form, "mnuClose_Click");
+        // A double click where no row is selected opens nothing.
+        App.Call(form, "lvEntries_ItemActivate", C<ListView>("lvEntries"), EventArgs.Empty);
+        Assert.AreEqual(2, C<TabControl>("tabControl1").TabCount);
         Open(1);
         Assert.AreEqual("NT", C<ComboBox>("cbTestament").SelectedItem);
         Assert.AreEqual("John", C<ComboBox>("cbBook").SelectedItem);
@@ -136,6 +140,7 @@ public class EntryTests {
         Assert.AreEqual("Entry Modified: Do you want to update this entry before closing?", seen.Single());
         Assert.AreEqual("Edited", App.Sql("SELECT Keywords FROM Entries WHERE Book = 'John'").Rows[0][0]);
         Assert.AreEqual(2, C<TabControl>("tabControl1").TabCount);
+        Assert.IsTrue(C<TabPage>("tpSearch").Visible, "the list shows again");
         Assert.IsFalse(C<ComboBox>("cbTestament").Visible);
     }
 

@@ -2072,7 +2072,7 @@ namespace SpiritualJournalPCCompanion {
         /// Removing the three entry tabs leaves Search at 0 and Bible at 1.
         /// </summary>
         private void CloseEntryForm() {
-            // Mono shows no page when removing the selected one moves the selection, so Search is
+            // Mono shows no page, or throws, when the selected page is removed, so Search is
             // selected first.
             this.tabControl1.SelectedIndex = 0;
             this.tbSave.ImageIndex = 8;
@@ -2124,6 +2124,8 @@ namespace SpiritualJournalPCCompanion {
                 this.txtSpiritualNote.Enabled = false;
                 this.txtKeywords.Enabled = false;
 
+                // As in CloseEntryForm: Mono fails when the selected page is removed.
+                this.tabControl1.SelectedIndex = 0;
                 this.tabControl1.Controls.Remove(this.tpScripture);
                 this.tabControl1.Controls.Remove(this.tpJournal);
                 this.tabControl1.Controls.Remove(this.tpKeywords);

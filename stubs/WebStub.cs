@@ -13,17 +13,25 @@ class WebStub {
         listener.Start();
         while (true) {
             using (TcpClient client = listener.AcceptTcpClient()) {
-                NetworkStream stream = client.GetStream();
-                StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-                string[] request = (reader.ReadLine() ?? "").Split(' ');
-                while (!string.IsNullOrEmpty(reader.ReadLine())) {
+                try {
+                    Answer(client.GetStream());
                 }
-                string address = request.Length > 1 ? WebUtility.HtmlEncode(request[1]) : "";
-                byte[] page = Encoding.UTF8.GetBytes("<html><body><p>" + address + "</p></body></html>");
-                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
-                stream.Write(head, 0, head.Length);
-                stream.Write(page, 0, page.Length);
+                catch (IOException) {
+                    // The client went away before the answer; wait for the next one.
+                }
             }
         }
+    }
+
+    static void Answer(NetworkStream stream) {
+        StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+        string[] request = (reader.ReadLine() ?? "").Split(' ');
+        while (!string.IsNullOrEmpty(reader.ReadLine())) {
+        }
+        string address = request.Length > 1 ? WebUtility.HtmlEncode(request[1]) : "";
+        byte[] page = Encoding.UTF8.GetBytes("<html><body><p>" + address + "</p></body></html>");
+        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n");
+        stream.Write(head, 0, head.Length);
+        stream.Write(page, 0, page.Length);
     }
 }

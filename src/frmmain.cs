@@ -1854,18 +1854,11 @@ namespace SpiritualJournalPCCompanion {
         }
 
         /// <summary>
-        /// Each char is narrowed to its low byte, e.g. 'é' (U+00E9) becomes 0xE9 and U+2019 becomes
-        /// 0x19. The StreamReader decodes these bytes as UTF-8, so only ASCII text comes back
-        /// unchanged.
+        /// Encodes as UTF-8, which the StreamReader decodes, so every character prints as typed.
         /// </summary>
         private Byte[] StringToByte(String str) 
         {
-            Byte[] bytes = new Byte[str.Length];
-            for (int intCount = 0; intCount < str.Length; intCount++) 
-            {
-                bytes[intCount] = (Byte)str[intCount];
-            }
-            return bytes;
+            return Encoding.UTF8.GetBytes(str);
         }
 
         private void mnuExit_Click(object sender, System.EventArgs e) {
@@ -2638,6 +2631,12 @@ namespace SpiritualJournalPCCompanion {
             SizeF layoutSize = new SizeF((float)-1, printFont.GetHeight());
 
             linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
+
+            // Mono's libgdiplus draws print text at 100/72 of the place and size it measures in
+            // hundredths of an inch; scaled back, lines wrap and pages break where measured.
+            if (Type.GetType("Mono.Runtime") != null) {
+                ev.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
+            }
 
             while (count < linesPerPage) 
             {

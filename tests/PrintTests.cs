@@ -11,7 +11,7 @@ using SpiritualJournalPCCompanion;
 [TestFixture]
 public class PrintTests {
     // Where cups-pdf writes the pages of this user's jobs.
-    static readonly string PdfFolder = Environment.GetEnvironmentVariable("HOME") + "/PDF";
+    static readonly string PdfFolder = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "/PDF";
     frmMain form;
 
     [TearDown]

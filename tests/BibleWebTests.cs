@@ -7,11 +7,9 @@ using NUnit.Framework;
 using SpiritualJournalPCCompanion;
 
 [TestFixture]
-public class BibleWebTests {
+public class BibleWebTests : FormTest {
     const int Port = 18123;
     Process webStub;
-    frmMain form;
-
     [TestFixtureSetUp]
     public void StartWebStub() {
         webStub = Process.Start("mono", App.Bin + "/WebStub.exe " + Port);
@@ -37,15 +35,6 @@ public class BibleWebTests {
         // The web stand-in as the proxy, for this test run alone.
         WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", Port);
         form = App.Start();
-    }
-
-    [TearDown]
-    public void Close() {
-        form.Dispose();
-    }
-
-    T C<T>(string name) {
-        return App.Get<T>(form, name);
     }
 
     string Browser {

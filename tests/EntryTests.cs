@@ -5,18 +5,7 @@ using NUnit.Framework;
 using SpiritualJournalPCCompanion;
 
 [TestFixture]
-public class EntryTests {
-    frmMain form;
-
-    [TearDown]
-    public void Close() {
-        form.Dispose();
-    }
-
-    T C<T>(string name) {
-        return App.Get<T>(form, name);
-    }
-
+public class EntryTests : FormTest {
     string Status {
         get { return C<StatusBarPanel>("statusBarPanel").Text.Trim(); }
     }

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
+using NUnit.Framework;
 using SpiritualJournalPCCompanion;
 
 public static class App {
@@ -129,5 +130,19 @@ public static class App {
                 yield return k;
             }
         }
+    }
+}
+
+/// <summary>A fixture whose tests each drive one frmMain, disposed after the test.</summary>
+public abstract class FormTest {
+    protected frmMain form;
+
+    [TearDown]
+    public void Close() {
+        form.Dispose();
+    }
+
+    protected T C<T>(string name) {
+        return App.Get<T>(form, name);
     }
 }

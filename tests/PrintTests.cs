@@ -9,20 +9,9 @@ using NUnit.Framework;
 using SpiritualJournalPCCompanion;
 
 [TestFixture]
-public class PrintTests {
+public class PrintTests : FormTest {
     // Where cups-pdf writes the pages of this user's jobs.
     static readonly string PdfFolder = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "/PDF";
-    frmMain form;
-
-    [TearDown]
-    public void Close() {
-        form.Dispose();
-    }
-
-    T C<T>(string name) {
-        return App.Get<T>(form, name);
-    }
-
     /// <summary>File > Print... answered by pressing these in the print dialog; the PDF's text, a form feed after each page.</summary>
     string Print(params string[] press) {
         return PdfToText(PrintToPdf(press), "");

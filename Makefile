@@ -38,7 +38,7 @@ bin/tests.dll: tests/*.cs $(EXE)
 
 test: all bin/tests.dll
 	bash stubs/printer.sh
-	MONO_IOMAP=all nunit-console -nologo -noshadow bin/tests.dll
+	MONO_IOMAP=all nunit-console -nologo -noshadow -noresult bin/tests.dll
 
 run: all
 	bash stubs/printer.sh

@@ -2,6 +2,7 @@
 EXE = bin/SpiritualJournalPCCompanion.exe
 MCS = mcs -sdk:4.8 -nowarn:436
 WEBPORT = 8123
+SOURCES = src/*.cs stubs/OleDb.cs stubs/AxWebBrowser.cs
 BOOKS = genesis exodus leviticus numbers deuteronomy joshua judges ruth 1samuel 2samuel 1kings 2kings \
 	1chronicles 2chronicles ezra nehemiah esther job psalms proverbs ecclesiastes solomon isaiah jeremiah \
 	lamentations ezekiel daniel hosea joel amos obadiah jonah micah nahum habakkuk zephaniah haggai \
@@ -15,9 +16,9 @@ bin/SpiritualJournalPCCompanion.frmMain.resources: src/frmmain.resx
 	mkdir -p bin
 	resgen $< $@
 
-$(EXE): src/*.cs stubs/OleDb.cs stubs/AxWebBrowser.cs bin/SpiritualJournalPCCompanion.frmMain.resources
+$(EXE): $(SOURCES) bin/SpiritualJournalPCCompanion.frmMain.resources
 	$(MCS) -target:winexe -out:$@ -r:System.Windows.Forms -r:System.Drawing -r:System.Data -r:Mono.Data.Sqlite \
-		-resource:bin/SpiritualJournalPCCompanion.frmMain.resources src/*.cs stubs/OleDb.cs stubs/AxWebBrowser.cs
+		-resource:bin/SpiritualJournalPCCompanion.frmMain.resources $(SOURCES)
 
 # Made from the schema only when bin/ has none, so that a rebuild never wipes a journal.
 bin/SJEntries.mdb:

@@ -2039,7 +2039,7 @@ namespace SpiritualJournalPCCompanion {
 
         /// <summary>
         /// Prompts only for a saved entry, with m_entryID not 0. Modified is set by user edits and
-        /// cleared whenever Text is assigned in code.
+        /// cleared by ClearEntryForm.
         /// </summary>
         private void ConfirmUpdateBeforeClose() {
 
@@ -2146,8 +2146,8 @@ namespace SpiritualJournalPCCompanion {
 
                 this.tabControl1.SelectedIndex = 1;
 
-                // Assigning Text also clears each box's Modified flag, so a freshly opened form
-                // does not trigger the close prompts.
+                // This also clears each box's Modified flag, so a freshly opened form does not
+                // trigger the close prompts.
                 this.ClearEntryForm();
 
                 this.mnuClose.Visible = true;
@@ -2184,6 +2184,10 @@ namespace SpiritualJournalPCCompanion {
             this.txtScriptureNote.Text = "";
             this.txtSpiritualNote.Text = "";
             this.txtKeywords.Text = "";
+            // Mono does not clear Modified when Text is assigned, so it is cleared here.
+            this.txtScriptureNote.Modified = false;
+            this.txtSpiritualNote.Modified = false;
+            this.txtKeywords.Modified = false;
         }
 
         private void lvEntries_ItemActivate(object sender, System.EventArgs e) {
@@ -2255,8 +2259,8 @@ namespace SpiritualJournalPCCompanion {
                     }
                     if (m_dsEntryDetail.Tables[0].Rows[0][4] != System.DBNull.Value) 
                     {
-                        // Text assignments here reset Modified, so the update prompt appears only
-                        // after the user edits something.
+                        // Text assignments here leave Modified cleared by ClearEntryForm, so the
+                        // update prompt appears only after the user edits something.
                         this.txtVerse.Text = m_dsEntryDetail.Tables[0].Rows[0][4].ToString();
                     }
                     else

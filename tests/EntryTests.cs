@@ -134,6 +134,17 @@ public class EntryTests : FormTest {
     }
 
     [Test]
+    public void ReopenedEntryClosesWithoutThePrompt() {
+        form = App.Start();
+        NewEntry(1, "John", "3:16", "typed", new DateTime(2026, 1, 5));
+        C<TextBox>("txtScriptureNote").Modified = true;
+        App.Click(form, "mnuSave_Click");
+        App.Dialogs(() => App.Click(form, "mnuClose_Click"), App.Answer(DialogResult.No));
+        Open(0);
+        Assert.IsEmpty(App.Dialogs(() => App.Click(form, "mnuClose_Click")));
+    }
+
+    [Test]
     public void SearchFiltersOnBookNotesAndKeywords() {
         form = App.Start();
         TwoEntries();

@@ -18,10 +18,10 @@ namespace SpiritualJournalPCCompanion {
         private System.ComponentModel.Container components = null;
 
         /// <summary>
-        /// The same database as frmMain's, in the working directory at startup.
+        /// The same database as frmMain's.
         /// </summary>
         private string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source="
-        + System.Environment.CurrentDirectory.ToString() + @"\SJEntries.mdb" + ";Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;";
+        + frmMain.m_sDataSourcePath + ";Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;";
 
         public frmRegistration() {
             InitializeComponent();

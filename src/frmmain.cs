@@ -120,7 +120,7 @@ namespace SpiritualJournalPCCompanion {
         /// </summary>
         private static string appPath =  System.Environment.CurrentDirectory.ToString();
         private static string BibleAppPath = appPath + @"\kjv";
-        private static string m_sDataSourcePath = appPath + @"\SJEntries.mdb";
+        internal static string m_sDataSourcePath = appPath + @"\SJEntries.mdb";
         /// <summary>
         /// Static, so the cached entry list is shared by every frmMain instance and outlives any
         /// single form.

@@ -3,6 +3,7 @@ EXE = bin/SpiritualJournalPCCompanion.exe
 MCS = mcs -sdk:4.8 -nowarn:436
 WEBPORT = 8123
 SOURCES = src/*.cs stubs/OleDb.cs stubs/AxWebBrowser.cs
+REFS = -r:System.Windows.Forms -r:System.Drawing -r:System.Data -r:Mono.Data.Sqlite
 BOOKS = genesis exodus leviticus numbers deuteronomy joshua judges ruth 1samuel 2samuel 1kings 2kings \
 	1chronicles 2chronicles ezra nehemiah esther job psalms proverbs ecclesiastes solomon isaiah jeremiah \
 	lamentations ezekiel daniel hosea joel amos obadiah jonah micah nahum habakkuk zephaniah haggai \
@@ -17,7 +18,7 @@ bin/SpiritualJournalPCCompanion.frmMain.resources: src/frmmain.resx
 	resgen $< $@
 
 $(EXE): $(SOURCES) bin/SpiritualJournalPCCompanion.frmMain.resources
-	$(MCS) -target:winexe -out:$@ -r:System.Windows.Forms -r:System.Drawing -r:System.Data -r:Mono.Data.Sqlite \
+	$(MCS) -target:winexe -out:$@ $(REFS) \
 		-resource:bin/SpiritualJournalPCCompanion.frmMain.resources $(SOURCES)
 
 # Made from the schema only when bin/ has none, so that a rebuild never wipes a journal.
@@ -34,7 +35,7 @@ bin/kjv/%.html:
 	(echo '<html><body><pre>'; bible -l80 $*1:1-999:999 | sed 's/&/\&amp;/g; s/</\&lt;/g; s/>/\&gt;/g'; echo '</pre></body></html>') > $@
 
 bin/tests.dll: tests/*.cs $(EXE)
-	$(MCS) -target:library -out:$@ -r:$(EXE) -r:System.Windows.Forms -r:System.Drawing -r:System.Data -r:Mono.Data.Sqlite \
+	$(MCS) -target:library -out:$@ -r:$(EXE) $(REFS) \
 		$$(pkg-config --libs nunit) tests/*.cs
 
 test: all bin/tests.dll

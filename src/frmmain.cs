@@ -2784,7 +2784,13 @@ namespace SpiritualJournalPCCompanion {
                 DialogResult result = MessageBox.Show("This entry has been modified. Do you want to update this entry before closing?", "Entry Modified", MessageBoxButtons.YesNoCancel);
                 switch (result) {
                     case DialogResult.Yes :
-                        this.UpdateEntry(false);
+                        // A new entry, still open, has no row to update yet, so it is added as
+                        // File > Save adds it.
+                        if (this.m_entryID == 0 && this.mnuSave.Visible) {
+                            this.AddEntry(false);
+                        } else {
+                            this.UpdateEntry(false);
+                        }
                         break;
                     case DialogResult.No :
                         break;

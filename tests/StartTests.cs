@@ -47,11 +47,18 @@ public class StartTests {
     }
 
     [Test]
-    public void ExitClosesAfterOnePrompt() {
+    public void ExitClosesAfterOnePromptAndYesSavesANewEntry() {
         frmMain form = App.Start();
         App.Get<TextBox>(form, "txtScriptureNote").Modified = true;
         var seen = App.Dialogs(() => App.Click(form, "mnuExit_Click"), App.Answer(DialogResult.No));
         Assert.AreEqual(1, seen.Count);
         Assert.IsTrue(form.IsDisposed);
+        form = App.Start();
+        App.Click(form, "mnuNew_Click");
+        TextBox note = App.Get<TextBox>(form, "txtScriptureNote");
+        note.Text = "Never saved";
+        note.Modified = true;
+        App.Dialogs(() => App.Click(form, "mnuExit_Click"), App.Answer(DialogResult.Yes));
+        Assert.AreEqual("Never saved", App.Sql("SELECT ScriptureNote FROM Entries").Rows.Cast<System.Data.DataRow>().Single()[0]);
     }
 }

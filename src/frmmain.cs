@@ -115,10 +115,10 @@ namespace SpiritualJournalPCCompanion {
 
         /// <summary>
         /// These static initializers run in textual order, and each builds on the one above. The
-        /// database and Bible folder therefore follow the working directory at startup, not the
-        /// executable's folder.
+        /// database and Bible folder therefore sit beside the executable, whatever the working
+        /// directory.
         /// </summary>
-        private static string appPath =  System.Environment.CurrentDirectory.ToString();
+        private static string appPath =  System.Windows.Forms.Application.StartupPath;
         private static string BibleAppPath = appPath + @"\kjv";
         internal static string m_sDataSourcePath = appPath + @"\SJEntries.mdb";
         /// <summary>

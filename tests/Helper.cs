@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,10 +19,9 @@ public static class App {
     /// <summary>A new database from the schema; trialAgeDays below 0 leaves RegCode empty.</summary>
     public static void NewDatabase(int trialAgeDays) {
         Directory.CreateDirectory(Dir);
-        Process.Start("ln", "-sfn ../kjv " + Dir + "/kjv").WaitForExit();
-        // frmMain takes its database and Bible folder from the working directory when first touched,
-        // and NUnit restores the working directory after each test.
-        Environment.CurrentDirectory = Dir;
+        // frmMain keeps its database and Bible folder beside the executable, here NUnit's.
+        typeof(frmMain).GetField("BibleAppPath", Any).SetValue(null, Bin + "/kjv");
+        typeof(frmMain).GetField("m_sDataSourcePath", Any).SetValue(null, Dir + "/SJEntries.mdb");
         File.Delete(Dir + "/SJEntries.mdb");
         Sql(File.ReadAllText(Bin + "/../src/SJEntries.sql"));
         typeof(frmMain).GetField("m_dsEntryList", Any).SetValue(null, new DataSet());

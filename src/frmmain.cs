@@ -1390,6 +1390,7 @@ namespace SpiritualJournalPCCompanion {
                         for (int i=0; i < e.Errors.Count; i++) {
                             MessageBox.Show("Error: " + e.Errors[i].ToString() + "\n");
                         }
+                        return;
                     }
                     finally {
                         if (null != oCmd)
@@ -1445,7 +1446,7 @@ namespace SpiritualJournalPCCompanion {
                         updateCmd.Parameters.Add(new OleDbParameter("Verse", OleDbType.VarChar));
                         updateCmd.Parameters.Add(new OleDbParameter("ScriptureNote", OleDbType.VarChar));
                         updateCmd.Parameters.Add(new OleDbParameter("SpiritualNote", OleDbType.VarChar));
-                        updateCmd.Parameters.Add(new OleDbParameter("Keywords", OleDbType.VarChar, 255));
+                        updateCmd.Parameters.Add(new OleDbParameter("Keywords", OleDbType.VarChar));
                         // EntryID travels as a 16-bit SmallInt, as does the Int16 parse in
                         // lvEntries_ItemActivate, which limits IDs to 32767.
                         updateCmd.Parameters.Add(new OleDbParameter("EntryID", OleDbType.SmallInt));
@@ -1465,6 +1466,7 @@ namespace SpiritualJournalPCCompanion {
                         for (int i=0; i < e.Errors.Count; i++) {
                             MessageBox.Show("Error: " + e.Errors[i].ToString() + "\n");
                         }
+                        return;
                     }
                 }
 
@@ -1511,17 +1513,16 @@ namespace SpiritualJournalPCCompanion {
                             deleteCmd.Parameters["EntryID"].Value = m_entryID;
 
                             deleteCmd.ExecuteNonQuery();
+                            // The ID is cleared once the row is gone. A failed delete keeps the
+                            // form open on that row.
+                            m_entryID = 0;
                         }
                         catch (OleDbException e) {
 
                             for (int i=0; i < e.Errors.Count; i++) {
                                 MessageBox.Show("Error: " + e.Errors[i].ToString() + "\n");
                             }
-                        }
-                        finally {
-                            // The ID is cleared whether or not the delete succeeded, so the form
-                            // no longer points at that row.
-                            m_entryID = 0;
+                            return;
                         }
                     }
                     this.CloseEntry();

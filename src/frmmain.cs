@@ -193,8 +193,9 @@ namespace SpiritualJournalPCCompanion {
                 System.Data.DataTable dtGetEntries = m_dsEntryList.Tables["Entries"];
                 System.Data.DataView dvSearchEntries = dtGetEntries.DefaultView;
                 // Doubling quotes keeps them inside the RowFilter literal, e.g. "Paul's" becomes
-                // "Paul''s". An empty search gives '%%', which matches any non-null value.
-                string sSearch = SearchVar.Replace("'", "''");
+                // "Paul''s". Brackets make *, %, [ and ] plain characters, e.g. "50%" becomes
+                // "50[%]". An empty search gives '%%', which matches any non-null value.
+                string sSearch = System.Text.RegularExpressions.Regex.Replace(SearchVar.Replace("'", "''"), @"[\[\]*%]", "[$0]");
                 // The filter stays set on the table's DefaultView. PaintListView walks Rows
                 // directly and is not affected by it.
                 dvSearchEntries.RowFilter = "Book Like '%" + sSearch + "%' or ScriptureNote Like '%" + sSearch + "%' or SpiritualNote Like '%" + sSearch + "%' or Keywords Like '%" + sSearch + "%'";
@@ -1771,8 +1772,8 @@ namespace SpiritualJournalPCCompanion {
 
         /// <summary>
         /// Builds the print text. In Selection mode only boxes with selected text contribute, and
-        /// the header is omitted. In full mode cbBook.SelectedItem must not be null, or the
-        /// NullReferenceException surfaces through the caller's catch.
+        /// the header is omitted. In full mode the BOOK line is left out when no book is selected, as
+        /// for Journal.
         /// </summary>
         private string FullText() {
             string outstring;
@@ -1796,7 +1797,7 @@ namespace SpiritualJournalPCCompanion {
             else 
             {
                 outstring = "DATE: " + this.dpDatePicker.Text.ToString() + "\n\n";
-                if (this.cbBook.SelectedItem.ToString() != "Journal")
+                if (this.cbBook.SelectedIndex != -1 && this.cbBook.SelectedItem.ToString() != "Journal")
                 {
                     outstring += "BOOK: " + this.cbBook.SelectedItem.ToString();
 
@@ -2671,9 +2672,10 @@ namespace SpiritualJournalPCCompanion {
                 tempIndex = dataItem.Length - 1;
                 if (stringSize.Width > ev.MarginBounds.Width) 
                 {
-                    // A line with no space is cut back one character at a time until it fits.
-                    // Otherwise it is cut back word by word at the last space.
-                    if (dataItem.LastIndexOf(" ", dataItem.Length - 1) < 0) 
+                    // A line with no space, or whose first word alone is too wide, is cut back one
+                    // character at a time until it fits. Otherwise it is cut back word by word at
+                    // the last space.
+                    if (dataItem.LastIndexOf(" ", dataItem.Length - 1) < 0 || ev.Graphics.MeasureString(dataItem.Substring(0, dataItem.IndexOf(" ")), printFont, layoutSize, stringFormat).Width > ev.MarginBounds.Width) 
                     {
                         {
                             while (stringSize.Width > ev.MarginBounds.Width) 

@@ -62,15 +62,15 @@ namespace SpiritualJournalPCCompanion {
         private System.Windows.Forms.MenuItem mnuSep3;
         private System.Windows.Forms.ComboBox cbBibleBooks;
         private System.Windows.Forms.Button btnWeb;
-        private System.Windows.Forms.MenuItem muSupport;
+        private System.Windows.Forms.MenuItem mnuSupport;
         private System.Windows.Forms.MenuItem menuItem1;
-        private System.Windows.Forms.ToolBarButton tpDelete;
-        private System.Windows.Forms.ToolBarButton tpSep3;
+        private System.Windows.Forms.ToolBarButton tbDelete;
+        private System.Windows.Forms.ToolBarButton tbSep3;
         private System.Windows.Forms.PictureBox PicGlobe;
         private System.Drawing.Printing.PrintDocument printDocument;
         private System.Windows.Forms.StatusBar statusBar;
         private System.Windows.Forms.StatusBarPanel statusBarPanel;
-        private System.Windows.Forms.ToolBarButton tpClose;
+        private System.Windows.Forms.ToolBarButton tbClose;
         private System.Windows.Forms.PageSetupDialog dlgPageSetup;
         private System.Windows.Forms.MenuItem mnuPageSetup;
         private System.Windows.Forms.PrintDialog dlgPrint;
@@ -205,14 +205,14 @@ namespace SpiritualJournalPCCompanion {
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
 
-        private void FillEntryListDataset(Boolean iClearList)
+        private void FillEntryListDataset(Boolean bClearList)
         {
             // Newest entries come first. Column order is part of the contract: the painters read
             // index 0 as EntryID and index 1 as EntryDate by position.
             OleDbDataAdapter adaptEntryList = new OleDbDataAdapter("SELECT EntryID, EntryDate, Testament, Book, Verse, ScriptureNote, SpiritualNote, Keywords  FROM Entries ORDER BY EntryDate DESC", this.m_oCn);
             // Fill adds no primary key here, so it appends instead of merging. Without the clear,
             // every row would appear twice after a reload.
-            if (iClearList) {
+            if (bClearList) {
                 m_dsEntryList.Clear();
             }
             // m_oCn is never opened explicitly. Fill opens a closed connection and closes it
@@ -449,15 +449,15 @@ namespace SpiritualJournalPCCompanion {
             this.mnuCopy = new System.Windows.Forms.MenuItem();
             this.mnuPaste = new System.Windows.Forms.MenuItem();
             this.mnuHelp = new System.Windows.Forms.MenuItem();
-            this.muSupport = new System.Windows.Forms.MenuItem();
+            this.mnuSupport = new System.Windows.Forms.MenuItem();
             this.menuItem1 = new System.Windows.Forms.MenuItem();
             this.mnuAbout = new System.Windows.Forms.MenuItem();
             this.tbToolBar = new System.Windows.Forms.ToolBar();
             this.tbNew = new System.Windows.Forms.ToolBarButton();
             this.tbSave = new System.Windows.Forms.ToolBarButton();
-            this.tpClose = new System.Windows.Forms.ToolBarButton();
-            this.tpSep3 = new System.Windows.Forms.ToolBarButton();
-            this.tpDelete = new System.Windows.Forms.ToolBarButton();
+            this.tbClose = new System.Windows.Forms.ToolBarButton();
+            this.tbSep3 = new System.Windows.Forms.ToolBarButton();
+            this.tbDelete = new System.Windows.Forms.ToolBarButton();
             this.tbsep1 = new System.Windows.Forms.ToolBarButton();
             this.tbCut = new System.Windows.Forms.ToolBarButton();
             this.tbCopy = new System.Windows.Forms.ToolBarButton();
@@ -646,7 +646,7 @@ namespace SpiritualJournalPCCompanion {
             // 
             this.mnuHelp.Index = 2;
             this.mnuHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                                                                                    this.muSupport,
+                                                                                    this.mnuSupport,
                                                                                     this.menuItem1,
                                                                                     this.mnuPurchase,
                                                                                     this.mnuRegistration,
@@ -654,11 +654,11 @@ namespace SpiritualJournalPCCompanion {
                                                                                     this.mnuAbout});
             this.mnuHelp.Text = "&Help";
             // 
-            // muSupport
+            // mnuSupport
             // 
-            this.muSupport.Index = 0;
-            this.muSupport.Text = "&Support";
-            this.muSupport.Click += new System.EventHandler(this.mnuSupport_Click);
+            this.mnuSupport.Index = 0;
+            this.mnuSupport.Text = "&Support";
+            this.mnuSupport.Click += new System.EventHandler(this.mnuSupport_Click);
             // 
             // menuItem1
             // 
@@ -677,9 +677,9 @@ namespace SpiritualJournalPCCompanion {
             this.tbToolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
                                                                                          this.tbNew,
                                                                                          this.tbSave,
-                                                                                         this.tpClose,
-                                                                                         this.tpSep3,
-                                                                                         this.tpDelete,
+                                                                                         this.tbClose,
+                                                                                         this.tbSep3,
+                                                                                         this.tbDelete,
                                                                                          this.tbsep1,
                                                                                          this.tbCut,
                                                                                          this.tbCopy,
@@ -704,19 +704,19 @@ namespace SpiritualJournalPCCompanion {
             this.tbSave.ImageIndex = 8;
             this.tbSave.ToolTipText = "Save Entry";
             // 
-            // tpClose
+            // tbClose
             // 
-            this.tpClose.ImageIndex = 16;
-            this.tpClose.ToolTipText = "Close Entry";
+            this.tbClose.ImageIndex = 16;
+            this.tbClose.ToolTipText = "Close Entry";
             // 
-            // tpSep3
+            // tbSep3
             // 
-            this.tpSep3.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
+            this.tbSep3.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
             // 
-            // tpDelete
+            // tbDelete
             // 
-            this.tpDelete.ImageIndex = 14;
-            this.tpDelete.ToolTipText = "Delete Entry";
+            this.tbDelete.ImageIndex = 14;
+            this.tbDelete.ToolTipText = "Delete Entry";
             // 
             // tbsep1
             // 
@@ -1989,7 +1989,7 @@ namespace SpiritualJournalPCCompanion {
             if (this.IsRegistered()) {
                 if (e.Button == tbNew) {
                     this.InitializeEntryForm("add");
-                } else if (e.Button == tpClose) {
+                } else if (e.Button == tbClose) {
                     this.ConfirmUpdateBeforeClose();
                     this.CloseEntryForm();
                 } else if (e.Button == tbCut) {
@@ -1998,7 +1998,7 @@ namespace SpiritualJournalPCCompanion {
                     this.CopyEntry();
                 } else if (e.Button == tbPaste) {
                     this.PasteEntry();
-                } else if (e.Button == tpDelete) {
+                } else if (e.Button == tbDelete) {
                     // Delete applies only to an entry that has been saved.
                     if (this.m_entryID != 0) {
                         this.DeleteEntry();
@@ -2071,7 +2071,7 @@ namespace SpiritualJournalPCCompanion {
             // selected first.
             this.tabControl1.SelectedIndex = 0;
             this.tbSave.ImageIndex = 8;
-            this.tpClose.ImageIndex = 16;
+            this.tbClose.ImageIndex = 16;
 
             this.tabControl1.Controls.Remove(this.tpScripture);
             this.tabControl1.Controls.Remove(this.tpJournal);
@@ -2085,7 +2085,7 @@ namespace SpiritualJournalPCCompanion {
             this.mnuSep3.Visible = false;
             this.mnuDelete.Visible = false;
             this.mnuSave.Visible = false;
-            this.tpDelete.ImageIndex = 14;
+            this.tbDelete.ImageIndex = 14;
 
             // Clearing the ID makes the next save an insert.
             if (m_entryID != 0) {
@@ -2097,7 +2097,7 @@ namespace SpiritualJournalPCCompanion {
 
             if (this.m_entryID != 0) {
                 this.mnuDelete.Visible = true;
-                this.tpDelete.ImageIndex = 13;
+                this.tbDelete.ImageIndex = 13;
             }
         }
 
@@ -2156,12 +2156,12 @@ namespace SpiritualJournalPCCompanion {
                 this.mnuSep3.Visible = true;
                 this.mnuSave.Visible = true;
 
-                this.tpClose.ImageIndex = 15;
+                this.tbClose.ImageIndex = 15;
 
 
                 if (this.m_entryID != 0) {
                     this.mnuDelete.Visible = true;
-                    this.tpDelete.ImageIndex = 13;
+                    this.tbDelete.ImageIndex = 13;
                 }
 
                 this.cbTestament.Focus();

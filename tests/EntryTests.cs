@@ -109,7 +109,7 @@ public class EntryTests : FormTest {
         Open(0);
         App.Dialogs(() => App.Click(form, "mnuDelete_Click"), App.Answer(DialogResult.No));
         Assert.AreEqual(2, App.Sql("SELECT * FROM Entries").Rows.Count);
-        var seen = App.Dialogs(() => Toolbar("tpDelete"), App.Answer(DialogResult.Yes));
+        var seen = App.Dialogs(() => Toolbar("tbDelete"), App.Answer(DialogResult.Yes));
         Assert.AreEqual("Confirm Delete: Are you sure?", seen.Single());
         Assert.AreEqual("Entry deleted", Status);
         Assert.AreEqual(0, App.Sql("SELECT * FROM Entries WHERE Book = 'Journal'").Rows.Count);

@@ -1453,12 +1453,12 @@ namespace SpiritualJournalPCCompanion {
                         updateCmd.Parameters.Add(new OleDbParameter("EntryID", OleDbType.SmallInt));
 
                         updateCmd.Parameters["EntryDate"].Value = dpDatePicker.Value;
-                        updateCmd.Parameters["Testament"].Value = cbTestament.Text.ToString();
-                        updateCmd.Parameters["Book"].Value = cbBook.Text.ToString();
-                        updateCmd.Parameters["Verse"].Value = txtVerse.Text.ToString();
-                        updateCmd.Parameters["ScriptureNote"].Value = txtScriptureNote.Text.ToString();
-                        updateCmd.Parameters["SpiritualNote"].Value = txtSpiritualNote.Text.ToString();
-                        updateCmd.Parameters["Keywords"].Value = txtKeywords.Text.ToString();
+                        updateCmd.Parameters["Testament"].Value = cbTestament.Text;
+                        updateCmd.Parameters["Book"].Value = cbBook.Text;
+                        updateCmd.Parameters["Verse"].Value = txtVerse.Text;
+                        updateCmd.Parameters["ScriptureNote"].Value = txtScriptureNote.Text;
+                        updateCmd.Parameters["SpiritualNote"].Value = txtSpiritualNote.Text;
+                        updateCmd.Parameters["Keywords"].Value = txtKeywords.Text;
                         updateCmd.Parameters["EntryID"].Value = m_entryID;
 
                         updateCmd.ExecuteNonQuery();
@@ -1781,42 +1781,42 @@ namespace SpiritualJournalPCCompanion {
             if (dlgPrint.PrinterSettings.PrintRange == PrintRange.Selection) 
             {
                 outstring = "";
-                if (this.txtScriptureNote.SelectedText.ToString() != "") 
+                if (this.txtScriptureNote.SelectedText != "") 
                 {
-                    outstring += "\n\nSCRIPTURE NOTES: \n\n" + this.txtScriptureNote.SelectedText.ToString();
+                    outstring += "\n\nSCRIPTURE NOTES: \n\n" + this.txtScriptureNote.SelectedText;
                 }
-                if (this.txtSpiritualNote.SelectedText.ToString() != "") 
+                if (this.txtSpiritualNote.SelectedText != "") 
                 {
-                    outstring += "\n\nSPIRITUAL NOTES: \n\n" + this.txtSpiritualNote.SelectedText.ToString();
+                    outstring += "\n\nSPIRITUAL NOTES: \n\n" + this.txtSpiritualNote.SelectedText;
                 }
-                if (this.txtKeywords.SelectedText.ToString() != "") 
+                if (this.txtKeywords.SelectedText != "") 
                 {
-                    outstring += "\n\nKEYWORDS: \n\n" + this.txtKeywords.SelectedText.ToString();
+                    outstring += "\n\nKEYWORDS: \n\n" + this.txtKeywords.SelectedText;
                 }
             } 
             else 
             {
-                outstring = "DATE: " + this.dpDatePicker.Text.ToString() + "\n\n";
+                outstring = "DATE: " + this.dpDatePicker.Text + "\n\n";
                 if (this.cbBook.SelectedIndex != -1 && this.cbBook.SelectedItem.ToString() != "Journal")
                 {
                     outstring += "BOOK: " + this.cbBook.SelectedItem.ToString();
 
-                    if (this.txtVerse.Text.ToString() != "") 
+                    if (this.txtVerse.Text != "") 
                     {
-                        outstring += " " + this.txtVerse.Text.ToString();
+                        outstring += " " + this.txtVerse.Text;
                     }
                 }
-                if (this.txtScriptureNote.Text.ToString() != "") 
+                if (this.txtScriptureNote.Text != "") 
                 {
-                    outstring += "\n\nSCRIPTURE NOTES: \n\n" + this.txtScriptureNote.Text.ToString();
+                    outstring += "\n\nSCRIPTURE NOTES: \n\n" + this.txtScriptureNote.Text;
                 }
-                if (this.txtSpiritualNote.Text.ToString() != "") 
+                if (this.txtSpiritualNote.Text != "") 
                 {
-                    outstring += "\n\nSPIRITUAL NOTES: \n\n" + this.txtSpiritualNote.Text.ToString();
+                    outstring += "\n\nSPIRITUAL NOTES: \n\n" + this.txtSpiritualNote.Text;
                 }
-                if (this.txtKeywords.Text.ToString() != "") 
+                if (this.txtKeywords.Text != "") 
                 {
-                    outstring += "\n\nKEYWORDS: \n\n" + this.txtKeywords.Text.ToString();
+                    outstring += "\n\nKEYWORDS: \n\n" + this.txtKeywords.Text;
                 }
             }
             return outstring;
@@ -2317,9 +2317,9 @@ namespace SpiritualJournalPCCompanion {
 
             // Filters the cached list in memory through GetEntries and clears any earlier status
             // message.
-            string searchVar = this.txtSearch.Text.ToString();
+            string searchVar = this.txtSearch.Text;
 
-            this.GetEntries(searchVar.ToString());
+            this.GetEntries(searchVar);
 
             this.statusBarPanel.Text = "";
 
@@ -2348,10 +2348,10 @@ namespace SpiritualJournalPCCompanion {
             if (Book == "") {
                 string cookie = "acts.html";
                 if (cookie != "") {
-                    fileName = @"\" + this.SelectBook(cookie.ToString().Trim());
+                    fileName = @"\" + this.SelectBook(cookie.Trim());
                 }
             } else {
-                fileName = @"\" + this.SelectBook(Book.ToString().Trim());
+                fileName = @"\" + this.SelectBook(Book.Trim());
             }
 
             string url = filePath + fileName + fileExt;
@@ -2549,7 +2549,7 @@ namespace SpiritualJournalPCCompanion {
             url = "http://biblegateway.com/cgi-bin/bible?language=english&passage="
                 + this.cbBook.SelectedItem.ToString()
                 + "+"
-                + this.txtVerse.Text.ToString().Trim()
+                + this.txtVerse.Text.Trim()
                 + "&version=NIV";
 
             // This fires cbBibleBooks_SelectedIndexChanged, which first loads the local book page.
@@ -2634,7 +2634,7 @@ namespace SpiritualJournalPCCompanion {
             StringFormat stringFormat = new StringFormat();
             stringFormat.Trimming = StringTrimming.Character;
 
-            SizeF layoutSize = new SizeF((float)-1, printFont.GetHeight());
+            SizeF layoutSize = new SizeF(-1, printFont.GetHeight());
 
             linesPerPage = ev.MarginBounds.Height / printFont.GetHeight(ev.Graphics);
 
@@ -2663,7 +2663,7 @@ namespace SpiritualJournalPCCompanion {
                     }
                     this.ExpandTabs(ref strText);
                 }
-                verticalOffset = topMargin + (float)(count * printFont.GetHeight(ev.Graphics));
+                verticalOffset = topMargin + count * printFont.GetHeight(ev.Graphics);
 
                 // check for Word Wrap
                 int tempIndex;

@@ -390,11 +390,11 @@ namespace SpiritualJournalPCCompanion {
                     listItem.SubItems.Add(subItem);
 
                     subItem = new System.Windows.Forms.ListViewItem.ListViewSubItem();
-                    subItem.Text = dvRows[z]["SpiritualNote"].ToString(); ;
+                    subItem.Text = dvRows[z]["SpiritualNote"].ToString();
                     listItem.SubItems.Add(subItem);
 
                     subItem = new System.Windows.Forms.ListViewItem.ListViewSubItem();
-                    subItem.Text = dvRows[z]["ScriptureNote"].ToString(); ;
+                    subItem.Text = dvRows[z]["ScriptureNote"].ToString();
                     listItem.SubItems.Add(subItem);
 
                     subItem = new System.Windows.Forms.ListViewItem.ListViewSubItem();
@@ -1487,10 +1487,9 @@ namespace SpiritualJournalPCCompanion {
             // Delete is allowed only while registered or within the trial.
             if (this.IsRegistered())
             {
-                DialogResult result = DialogResult.Yes;
                 string message = "Are you sure?";
 
-                result = MessageBox.Show(message, "Confirm Delete", System.Windows.Forms.MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                DialogResult result = MessageBox.Show(message, "Confirm Delete", System.Windows.Forms.MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
                 if (result == DialogResult.Yes) {
                     using (OleDbConnection oCn = new OleDbConnection(connStr)) {
@@ -1851,7 +1850,6 @@ namespace SpiritualJournalPCCompanion {
                 {
                     MessageBox.Show(error.Message);
                 }
-                byteArray = null;
             }
         }
 
@@ -1953,9 +1951,7 @@ namespace SpiritualJournalPCCompanion {
 
         private void mnuSupport_Click(object sender, System.EventArgs e) {
 
-            string url = "";
-
-            url = "http://www.oblador.example/support.aspx?ad=sjde";
+            string url = "http://www.oblador.example/support.aspx?ad=sjde";
 
             object o = null;
 
@@ -2542,11 +2538,9 @@ namespace SpiritualJournalPCCompanion {
 
         private void btnWeb_Click(object sender, System.EventArgs e) {
 
-            string url = "";
-
             // Book and verse are joined with "+" and not encoded. For example, book "John" and
             // verse "3:16" give passage=John+3:16, and a book such as "I John" keeps its space.
-            url = "http://biblegateway.com/cgi-bin/bible?language=english&passage="
+            string url = "http://biblegateway.com/cgi-bin/bible?language=english&passage="
                 + this.cbBook.SelectedItem.ToString()
                 + "+"
                 + this.txtVerse.Text.Trim()
@@ -2677,27 +2671,23 @@ namespace SpiritualJournalPCCompanion {
                     // the last space.
                     if (dataItem.LastIndexOf(" ", dataItem.Length - 1) < 0 || ev.Graphics.MeasureString(dataItem.Substring(0, dataItem.IndexOf(" ")), printFont, layoutSize, stringFormat).Width > ev.MarginBounds.Width) 
                     {
+                        while (stringSize.Width > ev.MarginBounds.Width) 
                         {
-                            while (stringSize.Width > ev.MarginBounds.Width) 
-                            {
-                                dataItem = strText.Substring(0, tempIndex = tempIndex - 1);
-                                stringSize = ev.Graphics.MeasureString(dataItem, printFont, layoutSize, stringFormat);
-                            }                    
-                        }                
+                            dataItem = strText.Substring(0, tempIndex = tempIndex - 1);
+                            stringSize = ev.Graphics.MeasureString(dataItem, printFont, layoutSize, stringFormat);
+                        }                    
                     }                
                     else
                     {
+                        do 
                         {
-                            do 
-                            {
-                                tempIndex = dataItem.LastIndexOf(" ", dataItem.Length - 1);
-                                dataItem = strText.Substring(0, tempIndex);
-                                stringSize = ev.Graphics.MeasureString(dataItem, printFont, layoutSize, stringFormat);
-                            } while (stringSize.Width > ev.MarginBounds.Width);
-                            // Skips the space at the break so the continuation does not start with
-                            // it.
-                            tempIndex = tempIndex + 1;
-                        }                
+                            tempIndex = dataItem.LastIndexOf(" ", dataItem.Length - 1);
+                            dataItem = strText.Substring(0, tempIndex);
+                            stringSize = ev.Graphics.MeasureString(dataItem, printFont, layoutSize, stringFormat);
+                        } while (stringSize.Width > ev.MarginBounds.Width);
+                        // Skips the space at the break so the continuation does not start with
+                        // it.
+                        tempIndex = tempIndex + 1;
                     }
                     m_strRemaining = strText.Substring(tempIndex);
                 }
@@ -2774,7 +2764,6 @@ namespace SpiritualJournalPCCompanion {
             {
                 MessageBox.Show(error.Message);
             }
-            byteArray = null;
 
         }
 
@@ -2814,9 +2803,7 @@ namespace SpiritualJournalPCCompanion {
 
         private void mnuPurchase_Click(object sender, System.EventArgs e) {
 
-            string url = "";
-
-            url = "http://www.oblador.example/sjde.aspx?ad=sjde";
+            string url = "http://www.oblador.example/sjde.aspx?ad=sjde";
 
             object o = null;
 

@@ -2222,7 +2222,7 @@ namespace SpiritualJournalPCCompanion {
                 oCn.Open();
 
                 // 5 ScriptureNote
-                // 6 SpritualNote
+                // 6 SpiritualNote
                 // 7 Keyword
                 string strSelect = "SELECT EntryID, EntryDate, Testament, Book, Verse, ScriptureNote, SpiritualNote, Keywords "
                     + "FROM Entries "
@@ -2328,8 +2328,8 @@ namespace SpiritualJournalPCCompanion {
         }
 
         /// <summary>
-        /// An empty name opens the "acts" page. Any name SelectBook does not know, including the
-        /// separator rows, opens genesis.
+        /// Any name SelectBook does not know, including the separator rows, opens genesis. So does
+        /// an empty name, because "acts.html" is not one of SelectBook's names.
         /// </summary>
         private void ShowBook(string Book) {
 
